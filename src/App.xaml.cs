@@ -1,0 +1,26 @@
+using System;
+using System.Windows;
+using System.Diagnostics;
+
+namespace TextCombine
+{
+    public class App : System.Windows.Application
+    {
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public void InitializeComponent()
+        {
+            this.StartupUri = new System.Uri("MainWindow.xaml", System.UriKind.Relative);
+        }
+
+        [System.STAThreadAttribute()]
+        [System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [System.CodeDom.Compiler.GeneratedCodeAttribute("PresentationBuildTasks", "4.0.0.0")]
+        public static void Main()
+        {
+            TextCombine.App app = new TextCombine.App();
+            app.InitializeComponent();
+            app.Run();
+        }
+    }
+}
