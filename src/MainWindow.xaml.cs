@@ -17,12 +17,14 @@ namespace TextCombine
             int count = 0;
             string directoryPath = tb_Path.Text;
             bool onFileLine = cb_OnFileLine.IsChecked ?? false;
-            DirectoryInfo directory = new DirectoryInfo(directoryPath);
-            if (directory.Exists) 
+            DirectoryInfo directory = Directory.Exists(directoryPath) ? new DirectoryInfo(directoryPath) : null;
+            if (directory != null) 
             {
                 List<string> allText = new List<string>();
                 foreach (FileInfo file in directory.GetFiles()) 
                 {
+                    // The output of an earlier run is not read back in.
+                    if (string.Equals(file.Name, "totalText.txt", StringComparison.OrdinalIgnoreCase)) { continue; }
                     string FileLine = "";
                     // With no "#" in the name, the whole file name, extension included, becomes
                     // the line's first field.
@@ -55,7 +57,8 @@ namespace TextCombine
                     writer.Flush();
                 }
             }
-            // A folder that does not exist also reaches this message, with a count of 0.
+            // A folder that does not exist, or a path that is empty or not valid, also reaches this
+            // message, with a count of 0.
             MessageBox.Show($"处理完毕，共 {count} 文章");
         }
     }
