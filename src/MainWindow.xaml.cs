@@ -28,7 +28,7 @@ namespace TextCombine
                     string FileLine = "";
                     // With no "#" in the name, the whole file name, extension included, becomes
                     // the line's first field.
-                    if (onFileLine) { FileLine = file.Name.Split(new char[] { '#' })[0]; }
+                    if (onFileLine) { FileLine = file.Name.Split('#')[0]; }
                     using (StreamReader reader = new StreamReader(file.FullName)) 
                     {
                         string text = reader.ReadToEnd();
